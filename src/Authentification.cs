@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using Crc32 = Force.Crc32.Crc32Algorithm;
 
 namespace DORRELIO.Test.IO_Link_Adapter
 {

@@ -15,6 +15,7 @@ namespace DORRELIO.Test.IO_Link_Adapter.UnitTest
         public Authentification UnitUnderTest = new Authentification();
 
         [TestMethod]
+        [Ignore("Expects hashes made with the manufacturer's key, which is not part of the repository.")]
         public void Test_GenerateHashKey()
         {
             // Inputs are passed as char arrays ending in '\0', so the trailing terminator is part
@@ -36,6 +37,30 @@ namespace DORRELIO.Test.IO_Link_Adapter.UnitTest
             TestSerial = ("0000000000000001" + '\0').ToCharArray();
             TestResult = UnitUnderTest.GenerateHashCode(TestID, TestSerial);
             Assert.AreEqual< uint >(1781002254, TestResult, "Test10");
+        }
+
+        [TestMethod]
+        public void Test_GenerateHashKeyWithoutKey()
+        {
+            // CRC-32 is linear: for inputs of equal length the XOR of two hashes does not depend on
+            // the key, so the two hashes of Test_GenerateHashKey can be checked without it.
+            TestID = ("5000-00501-1300001" + '\0').ToCharArray();
+            TestSerial = ("0000000000001207" + '\0').ToCharArray();
+            TestResult = UnitUnderTest.GenerateHashCode(TestID, TestSerial);
+            TestID = ("70128166" + '\0').ToCharArray();
+            TestSerial = ("0000000000000001" + '\0').ToCharArray();
+            TestResult ^= UnitUnderTest.GenerateHashCode(TestID, TestSerial);
+            Assert.AreEqual< uint >(2838157797 ^ 1781002254, TestResult, "Test11");
+
+            // An ID longer than 19 chars or a serial longer than 17 chars gives 0.
+            TestID = new char[20];
+            TestResult = UnitUnderTest.GenerateHashCode(TestID, TestSerial);
+            Assert.AreEqual< uint >(0, TestResult, "Test12");
+
+            TestID = ("70128166" + '\0').ToCharArray();
+            TestSerial = new char[18];
+            TestResult = UnitUnderTest.GenerateHashCode(TestID, TestSerial);
+            Assert.AreEqual< uint >(0, TestResult, "Test13");
         }
     }
 }
