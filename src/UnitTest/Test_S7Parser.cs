@@ -395,12 +395,11 @@ namespace DORRELIO.Test.IO_Link_Adapter.UnitTest
             Assert.AreEqual(false, UpperThresholdRegion, "NormalRegion - UpperThreshold");
             Assert.AreEqual(false, LowerThresholdRegion, "NormalRegion - LowerThreshold");
 
-            // Count 0 is the live zero, 4000000. Note that this assertion uses a tolerance of 6000
-            // rather than 600.
+            // Count 0 is the live zero, 4000000.
             Input = 0;
             TestResult = UnitUnderTest.ParseS7toInt_HigherCurrent(Input, out Result, out Overflow, out Underflow, out UpperThresholdRegion, out LowerThresholdRegion);
             Assert.AreEqual(true, TestResult, "NormalRegion - Result");
-            Assert.AreEqual(4000000, Result, 6000, "NormalRegion");
+            Assert.AreEqual(4000000, Result, 600, "NormalRegion");
             Assert.AreEqual(false, Overflow, "NormalRegion - Overflow");
             Assert.AreEqual(false, Underflow, "NormalRegion - Underflow");
             Assert.AreEqual(false, UpperThresholdRegion, "NormalRegion - UpperThreshold");
